@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace Rendario.PyramidService.Types
+{
+	[DataContract]
+	public class ImagePyramidDrawImageOptions
+	{
+	}
+
+	[DataContract]
+	public class ImagePyramidResizeOptions
+	{
+	}
+}
